@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class ParkPosition : MonoBehaviour {
+
+	public GameObject LevelCompletion_Text;
+	public LevelManager obj_levelManager_Script;
+	bool isCompletedOnce;
+	bool isinBound;
+
+	// Use this for initialization
+	void Start () {
+		isCompletedOnce = false;
+		isinBound = false;
+	}
+
+	/// <summary>
+	/// The truck must stay inside the trigger for three seconds. Leaving before then cancels the
+	/// pending check.
+	/// </summary>
+	void OnTriggerEnter(Collider other) {
+		if (other.name == "Scania Truck" && !isCompletedOnce) {
+			isCompletedOnce = true;
+			isinBound = true;
+			Invoke("checkForLevelCompletion" , 3F);
+		}
+	}
+	
+	void OnTriggerExit(Collider other) {
+		// The truck is matched by its GameObject name, so renaming it breaks detection.
+		if (other.name == "Scania Truck") {
+			isinBound = false;
+			CancelInvoke("checkForLevelCompletion");
+		}
+	}
+
+	void checkForLevelCompletion(){
+		if (isinBound) {
+			isinBound = false;
+			obj_levelManager_Script.levelCompletionProcess();
+		}
+	}
+}
