@@ -49,7 +49,7 @@ public static class Host
                 if( w.Length < 2 || !Enum.TryParse( w[1], out k ) )
                     break;
                 Engine.keys.Add( k );
-                Engine.Run( seconds );
+                Engine.Run( Math.Max( seconds, Engine.frameTime ) );
                 Engine.keys.Remove( k );
                 Engine.Step();
                 return true;

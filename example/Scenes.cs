@@ -157,7 +157,8 @@ public static class Scenes
         ct.go_CamBTN = Widget<UISprite>( "BTN_Camera", ui, 560, -100 ).gameObject;
         ct.go_Wheel = Widget<UISprite>( "Wheel", ui, -560, -100 ).gameObject;
 
-        //  Ads: the square ad (shown on the menus) and the More Games button.
+        //  Ads: the square ad and the More Games button, shown on the menus (the pause menu too, so
+        //  the button answers at once).
         GameObject adm = Make( "AdManager", ui );
         AdManager am = adm.AddComponent<AdManager>();
         am.b_Wait4ADCP = am.b_NeedInterstitial = am.b_NeedSquare = am.b_AutoShowSquare = true;
@@ -167,7 +168,7 @@ public static class Scenes
         Widget<UISprite>( "BG", sq, 0, 0, 330, 275 );
         sq.AddComponent<SquareAdBH>();
         sq.AddComponent<WebSquare>().a_Images = new Texture2D[] { Blank(), Blank(), Blank() };
-        CYRETIXButton more = Button<CYRETIXButton>( "MoreGames", adm, -400, 250, null, ASMBTN_AnimType.TOUCH_BOUNCE );
+        CYRETIXButton more = Button<CYRETIXButton>( "MoreGames", adm, -400, 250, null, ASMBTN_AnimType.NONE );
         more.gameObject.AddComponent<MoreGamesBTN>();
         more.go_Target = more.gameObject;
         more.str_Command = "AdClicked";

@@ -14,6 +14,7 @@ public static class Game
     {
         Engine.Reset();
         PlatformSetup.b_InstanceFound = false;
+        typeof( WebSquare ).GetField( "i_Count", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static ).SetValue( null, 0 );
         Log = new StringWriter();
         System.Console.SetOut( Log );
     }
@@ -23,7 +24,7 @@ public static class Game
     {
         Fresh();
         Host.Start( online, legacy, null );
-        Engine.Run( 1 );
+        Engine.Run( 1.5f );
     }
 
     /// <summary>A scene that the test builds, opened as scene 0.</summary>
@@ -46,9 +47,11 @@ public static class Game
     public static string Timer { get { return Levels.Text_TimeCounting.text; } }
     public static bool Shown( string name ) { return GameObject.Find( name ) != null; }
 
-    /// <summary>Plays level N (1–20) from the main menu, the tutorial closed.</summary>
+    /// <summary>Plays level N (1–20) from the main menu, the tutorial closed; past level 1, as one who has played before.</summary>
     public static void Play( int level )
     {
+        if( level > 1 )
+            PlayerPrefs.SetInt( "DoneFirst", 1 );
         Do( "tap Button_Play", "wait 1" );
         if( level == 1 && Shown( "BTN_CloseTut" ) )
         {

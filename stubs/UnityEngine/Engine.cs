@@ -352,7 +352,7 @@ namespace UnityEngine
 
             foreach( AsyncOperation op in s_Loads.ToArray() )
             {
-                op.progress = Math.Min( 0.9f, op.progress + 0.3f );
+                op.progress = Math.Min( 0.9f, op.progress + frameTime );    //  About a second.
                 if( op.progress >= 0.9f && op.allowSceneActivation )
                 {
                     s_Loads.Remove( op );
