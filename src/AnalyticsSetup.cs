@@ -22,10 +22,12 @@ public class AnalyticsSetup : CompSetup
 
     public override void Activate()
     {
+        b_Ready = true;
     }
 
     /// <summary>
-    /// Online on a device, readiness depends on b_Ready, which nothing here sets.
+    /// Online on a device, readiness depends on b_Ready, which Activate sets once every component
+    /// has finished setup.
     /// </summary>
     public override bool IsReady()
     {

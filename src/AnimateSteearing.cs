@@ -39,8 +39,9 @@ public class AnimateSteearing : MonoBehaviour
 	public void AnimateAntiClock()
 	{
 
-		// eulerAngles.z lies in 0..360, so counter-clockwise turning stops at 39 degrees.
-		if(transform.eulerAngles.z >= 39f)
+		// eulerAngles.z lies in 0..360, so counter-clockwise turning stops at 39 degrees on the
+		// 0..180 side; a clockwise turn (180..360) can come back.
+		if(transform.eulerAngles.z >= 39f && transform.eulerAngles.z < 180f)
 		{
 			return;
 		}
@@ -52,8 +53,9 @@ public class AnimateSteearing : MonoBehaviour
 	public void AnimateClock()
 	{
 
-		// Clockwise turning wraps below 360; it stops at 320, which is -40 degrees.
-		if(transform.eulerAngles.z <= 320f)
+		// Clockwise turning wraps below 360; it stops at 320, which is -40 degrees, on the 180..360
+		// side, so it can start from rest at 0.
+		if(transform.eulerAngles.z <= 320f && transform.eulerAngles.z > 180f)
 		{
 			return;
 		}

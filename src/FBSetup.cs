@@ -12,7 +12,7 @@ public class FBSetup : CompSetup
     public string   INV_Message         = string.Empty;
 
     /// <summary>
-    /// Counts itself done at once; IsReady is not overridden, so it reports not ready.
+    /// Counts itself done at once; always ready, since there is nothing to wait on.
     /// </summary>
     public override void Setup()
     {
@@ -23,5 +23,10 @@ public class FBSetup : CompSetup
 
     public override void Activate()
     {
+    }
+
+    public override bool IsReady()
+    {
+        return true;
     }
 }

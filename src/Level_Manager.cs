@@ -46,7 +46,7 @@ public class Level_Manager : MonoBehaviour {
 	int sec;
 	int min;
 	int totalTime = 120;
-	public int LastLevelCount = 14;
+	public int LastLevelCount = 19;
 	public UILabel Text_TimeCounting; 			//NGUI Text
 	
 	public TextMesh[] Text_LevelFailedMessage;
@@ -100,9 +100,8 @@ public class Level_Manager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// GetKey repeats every frame while C is held, so holding it cycles the view continuously.
-		// This works only while playing (screen 3).
-		if(Input.GetKey(KeyCode.C) && screenCounter == 3)
+		// Each press of C changes the view once. This works only while playing (screen 3).
+		if(Input.GetKeyDown(KeyCode.C) && screenCounter == 3)
 		{
 			camViewBtnHandler++;
 			if(camViewBtnHandler > 3)
@@ -358,7 +357,7 @@ public class Level_Manager : MonoBehaviour {
 		DoLoadLevel(i_LevelToLoad);
 	}
 	void DoLoadLevel(int levelToLoad) {
-		// selectedLevel is one-based. Levels 1 to 10 get 120 seconds, 11 to 14 get 240, 16 to 18
+		// selectedLevel is one-based. Levels 1 to 10 get 120 seconds, 11 to 15 get 240, 16 to 18
 		// get 360 and 19 to 20 get 480.
 		int selectedLevel = levelToLoad + 1;
 		if(selectedLevel < 11)
@@ -369,7 +368,7 @@ public class Level_Manager : MonoBehaviour {
 		{
 			switch(selectedLevel) 
 			{
-			case 11 : case 12 : case 13 : case 14 :
+			case 11 : case 12 : case 13 : case 14 : case 15 :
 				totalTime = 240;
 				break;
 				
@@ -565,8 +564,8 @@ public class Level_Manager : MonoBehaviour {
 		obj_IndividualRect.enabled = false;
 		ResetTruckCordinates();
 		
-		// currentLodedLevel is zero-based, so LastLevelCount is an index too. With 14, the Next
-		// button hides after the fifteenth level.
+		// currentLodedLevel is zero-based, so LastLevelCount is an index too. With 19, the Next
+		// button hides after the twentieth level.
 		if(currentLodedLevel == LastLevelCount)
 		{
 			nextButtonAtLevelCompletionScreen.SetActive(false);

@@ -26,9 +26,6 @@ public class SelectableBTN : CYRETIXButton
         if( b_Selected )
             return;
 
-        // The action runs here and then again from the base click, so it can fire twice per click.
-        DoClickAction();
-
         base.OnClick();
     }
 }

@@ -47,6 +47,15 @@ public static class Game
     public static string Timer { get { return Levels.Text_TimeCounting.text; } }
     public static bool Shown( string name ) { return GameObject.Find( name ) != null; }
 
+    /// <summary>Restarts into level N (1–20) as Replay does; the timer's text at its start.</summary>
+    public static string TimeOf( int level )
+    {
+        Levels.currentLodedLevel = level - 1;
+        Levels.DoRestart();
+        Engine.Step();
+        return Timer;
+    }
+
     /// <summary>Plays level N (1–20) from the main menu, the tutorial closed; past level 1, as one who has played before.</summary>
     public static void Play( int level )
     {

@@ -33,25 +33,17 @@ public class RuleTests
         Assert.Equal( 30, PlayerPrefs.GetInt( "BestTime_Lvl_20" ) );
     }
 
-    static string TimeOf( int level )
-    {
-        Game.Levels.currentLodedLevel = level - 1;
-        Game.Levels.DoRestart();
-        Engine.Step();
-        return Game.Timer;
-    }
-
     [Fact]
     public void TimerStartsByItsGroupOfLevelsAndPadsItsSeconds()
     {
         Game.Start();
-        Assert.Equal( "02 : 00", TimeOf( 10 ) );
-        Assert.Equal( "04 : 00", TimeOf( 11 ) );
-        Assert.Equal( "04 : 00", TimeOf( 14 ) );
-        Assert.Equal( "06 : 00", TimeOf( 16 ) );
-        Assert.Equal( "06 : 00", TimeOf( 18 ) );
-        Assert.Equal( "08 : 00", TimeOf( 19 ) );
-        Assert.Equal( "08 : 00", TimeOf( 20 ) );
+        Assert.Equal( "02 : 00", Game.TimeOf( 10 ) );
+        Assert.Equal( "04 : 00", Game.TimeOf( 11 ) );
+        Assert.Equal( "04 : 00", Game.TimeOf( 14 ) );
+        Assert.Equal( "06 : 00", Game.TimeOf( 16 ) );
+        Assert.Equal( "06 : 00", Game.TimeOf( 18 ) );
+        Assert.Equal( "08 : 00", Game.TimeOf( 19 ) );
+        Assert.Equal( "08 : 00", Game.TimeOf( 20 ) );
         Game.Do( "wait 51" );
         Assert.Equal( "07 : 09", Game.Timer );
         Game.Do( "wait 1" );
