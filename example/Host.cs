@@ -47,7 +47,10 @@ public static class Host
             case "key" :
                 KeyCode k;
                 if( w.Length < 2 || !Enum.TryParse( w[1], out k ) )
-                    break;
+                {
+                    Console.WriteLine( "unknown key: " + ( w.Length > 1 ? w[1] : "" ) );
+                    return true;
+                }
                 Engine.keys.Add( k );
                 Engine.Run( Math.Max( seconds, Engine.frameTime ) );
                 Engine.keys.Remove( k );

@@ -67,6 +67,17 @@ public class ButtonTests
     }
 
     [Fact]
+    public void SelectableButtonSendsOneMessageAClickAndNoneWhileSelected()
+    {
+        SelectableBTN b = Scene<SelectableBTN>( ASMBTN_AnimType.TOUCH_BOUNCE );
+        Game.Do( "tap BTN", "wait 1" );
+        Assert.Equal( 1, target.hits );
+        b.ToggleSelected( true );
+        Game.Do( "tap BTN", "wait 1" );
+        Assert.Equal( 1, target.hits );
+    }
+
+    [Fact]
     public void SpriteButtonShowsItsPressedSpriteWhileHeld()
     {
         SpriteBTN b = Scene<SpriteBTN>( ASMBTN_AnimType.NONE );

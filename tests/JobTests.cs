@@ -110,6 +110,7 @@ public class JobTests
         Assert.Equal( 180, focus.localEulerAngles.y, 1 );
         Game.Do( "key UpArrow 1", "key LeftArrow 0.5" );
         Assert.True( Game.Truck.position.z > 1 );
+        Assert.InRange( GameObject.Find( "SteeringWheel" ).transform.eulerAngles.z, 10, 40 );
         Assert.True( Game.Truck.eulerAngles.y > 300 );
         Game.Do( "key DownArrow 6" );
         Assert.Contains( "Truck Crashed With : ConstraintColliderCube", Game.Log.ToString() );

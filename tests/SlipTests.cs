@@ -42,26 +42,6 @@ public class SlipTests
     }
 
     [Fact]
-    public void SelectableButtonClickSendsOneMessage()
-    {
-        Game.Fresh();
-        Receiver target = null;
-        Game.Open( () =>
-        {
-            Camera cam = new GameObject( "UICamera" ).AddComponent<Camera>();
-            cam.orthographic = true;
-            cam.transform.position = new Vector3( 0, 0, -10 );
-            cam.gameObject.AddComponent<UICamera>();
-            target = new GameObject( "Target" ).AddComponent<Receiver>();
-            SelectableBTN b = new GameObject( "BTN" ).AddComponent<UISprite>().gameObject.AddComponent<SelectableBTN>();
-            b.go_Target = target.gameObject;
-            b.str_Command = "Hit";
-        } );
-        Game.Do( "wait 0.1", "tap BTN", "wait 1" );
-        Assert.Equal( 1, target.hits );
-    }
-
-    [Fact]
     public void SteeringWheelTurnsEachWayFromRestAndStopsAtItsEnd()
     {
         Game.Fresh();
