@@ -56,7 +56,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -65,11 +64,9 @@ namespace UnityEngine
     public static class Input
     {
         public static Touch[] touches { get { return Engine.touches; } }
-        public static int touchCount { get { return Engine.touches.Length; } }
         public static Vector3 acceleration { get { return Engine.acceleration; } }
         public static Vector3 mousePosition { get { return Engine.mousePosition; } }
 
-        public static bool GetMouseButton( int b ) { return b == 0 && Engine.mouseHeld; }
         public static bool GetMouseButtonDown( int b ) { return b == 0 && Engine.mouseHeld && !Engine.s_MouseWasHeld; }
         public static bool GetMouseButtonUp( int b ) { return b == 0 && !Engine.mouseHeld && Engine.s_MouseWasHeld; }
         public static bool GetKey( KeyCode k ) { return Engine.keys.Contains( k ); }
@@ -85,7 +82,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
-        public static int frameCount { get; internal set; }
     }
 
     public static class Screen
@@ -114,7 +110,6 @@ namespace UnityEngine
         public static bool isWebPlayer;
         public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
-        public static int loadedLevel { get; internal set; }
 
         /// <summary>Opens the page: here, prints its address.</summary>
         public static void OpenURL( string url ) { Debug.Log( "OpenURL: " + url ); }

@@ -52,10 +52,9 @@ namespace UnityEngine
             keys.Clear(); s_PrevKeys.Clear(); mouseHeld = s_MouseWasHeld = false; touches = new Touch[0];
             acceleration = Vector3.zero; mousePosition = Vector3.zero;
             s_Building = s_AssetMode = false; s_FixedAcc = 0;
-            Time.s_Time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0;
+            Time.s_Time = 0; Time.timeScale = 1; Time.deltaTime = 0;
             Physics.s_Contacts.Clear();
             PlayerPrefs.Load( null );
-            Application.loadedLevel = -1;
         }
 
         /// <summary>The live objects, in the order they were made.</summary>
@@ -99,7 +98,6 @@ namespace UnityEngine
             s_Building = true;
             try { s_Scenes[index](); }
             finally { s_Building = false; }
-            Application.loadedLevel = index;
             WakeAll( s_Objects.ToArray() );
         }
 
@@ -295,7 +293,6 @@ namespace UnityEngine
         /// <summary>Runs one frame.</summary>
         public static void Step()
         {
-            Time.frameCount++;
             float dt = frameTime * Time.timeScale;
             s_FixedAcc += dt;
             while( s_FixedAcc >= Time.fixedDeltaTime - 1e-7 )

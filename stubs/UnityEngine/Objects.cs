@@ -71,7 +71,6 @@ namespace UnityEngine
 
         public GameObject() : this( "New Game Object" ) { }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_Active; } }
 
         public bool activeInHierarchy
@@ -259,8 +258,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        internal override void OnCloned() { }
-
         internal List<Transform> Children() { return new List<Transform>( m_Children ); }
 
         /// <summary>Setting the parent keeps the world position and rotation, as in Unity.</summary>
@@ -282,8 +279,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-        public int childCount { get { return m_Children.Count; } }
-        public Transform GetChild( int i ) { return m_Children[i]; }
         public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
 
         /// <summary>A direct child by name, active or not.</summary>

@@ -51,9 +51,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics
@@ -82,8 +79,6 @@ namespace UnityEngine
                 {
                     best = d;
                     hit.collider = c;
-                    hit.distance = d;
-                    hit.point = ray.origin + ray.direction * d;
                 }
             }
             return hit.collider != null;

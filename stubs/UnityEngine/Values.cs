@@ -12,7 +12,6 @@ namespace UnityEngine
 
         public static implicit operator Vector2( Vector3 v ) { return new Vector2( v.x, v.y ); }
         public static implicit operator Vector3( Vector2 v ) { return new Vector3( v.x, v.y, 0 ); }
-        public override string ToString() { return "(" + x.ToString( "0.0" ) + ", " + y.ToString( "0.0" ) + ")"; }
     }
 
     public struct Vector3
@@ -236,13 +235,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random s_Rnd = new System.Random();
-
-        public static int seed { set { s_Rnd = new System.Random( value ); } }
+        static readonly System.Random s_Rnd = new System.Random();
 
         /// <summary>The upper bound is excluded.</summary>
         public static int Range( int min, int max ) { return max <= min ? min : s_Rnd.Next( min, max ); }
-
-        public static float Range( float min, float max ) { return min + (float)s_Rnd.NextDouble() * ( max - min ); }
     }
 }
