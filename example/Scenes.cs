@@ -195,21 +195,16 @@ public static class Scenes
         lm.Obj_SmoothFollow.target = lm.Obj_TruckFocusPoint;
 
         //  The menu camera and the 3D buttons it looks at.
-        MenuPositions.Clear();
-        lm.Sec_Cam_Position_MainScreen = MenuPosition( "MenuPos_Main", 0 );
-        lm.Sec_Cam_Position_LevelSelectionScreen = MenuPosition( "MenuPos_LevelSelect", 100 );
-        lm.Sec_Cam_Position_PlayAreaScreen = MenuPosition( "MenuPos_Play", 200 );
-        lm.SecondaryCamera = MenuCamera = MakeCamera( "MenuCamera", null, lm.Sec_Cam_Position_MainScreen.position, false, 5 ).transform;
+        lm.SecondaryCamera = Menu( out lm.Sec_Cam_Position_MainScreen, out lm.Sec_Cam_Position_LevelSelectionScreen, out lm.Sec_Cam_Position_PlayAreaScreen );
         Box( "Button_Play", null, 0, MenuY, 0, new Vector3( 3, 1.5f, 0.5f ) );
         Box( "Button_Back_To_Home", null, 100, MenuY - 4, 0, new Vector3( 3, 1, 0.5f ) );
         for( int n = 1; n <= 20; n++ )
         {
-            float x = 100 - 6 + 3 * ( ( n - 1 ) % 5 ), y = MenuY + 3 - 1.5f * ( ( n - 1 ) / 5 );
-            Box( "LVL_" + n, null, x, y, 0, new Vector3( 2.4f, 1.2f, 0.5f ) );
+            Vector3 at = LevelButton( n ).transform.position;
             GameObject[] stars = new GameObject[3];
             for( int k = 0; k < 3; k++ )
             {
-                stars[k] = Make( "Star_level_" + n + "_" + ( k + 1 ), null, x - 0.6f + 0.6f * k, y - 0.5f, -0.3f );
+                stars[k] = Make( "Star_level_" + n + "_" + ( k + 1 ), null, at.x - 0.6f + 0.6f * k, at.y - 0.5f, -0.3f );
                 stars[k].SetActive( false );
             }
             typeof( Level_Manager ).GetField( "Star_level_" + n ).SetValue( lm, stars );
@@ -237,6 +232,22 @@ public static class Scenes
         Transform t = Make( name, null, x, MenuY, -10 ).transform;
         MenuPositions.Add( t );
         return t;
+    }
+
+    /// <summary>The menu camera, at the main screen, and its places.</summary>
+    static Transform Menu( out Transform main, out Transform select, out Transform play )
+    {
+        MenuPositions.Clear();
+        main = MenuPosition( "MenuPos_Main", 0 );
+        select = MenuPosition( "MenuPos_LevelSelect", 100 );
+        play = MenuPosition( "MenuPos_Play", 200 );
+        return MenuCamera = MakeCamera( "MenuCamera", null, main.position, false, 5 ).transform;
+    }
+
+    /// <summary>Level select's button N, five to a row.</summary>
+    static GameObject LevelButton( int n )
+    {
+        return Box( "LVL_" + n, null, 100 - 6 + 3 * ( ( n - 1 ) % 5 ), MenuY + 3 - 1.5f * ( ( n - 1 ) / 5 ), 0, new Vector3( 2.4f, 1.2f, 0.5f ) );
     }
 
     /// <summary>The four pads: unit quads scaled 2, in the bottom corners of their camera's view.</summary>
@@ -272,18 +283,14 @@ public static class Scenes
         main.tag = "MainCamera";
         lm.MainCamera_Obj = main.transform;
 
-        MenuPositions.Clear();
-        lm.Sec_Cam_Position_MainScreen = MenuPosition( "MenuPos_Main", 0 );
-        lm.Sec_Cam_Position_LevelSelectionScreen = MenuPosition( "MenuPos_LevelSelect", 100 );
-        lm.Sec_Cam_Position_PlayAreaScreen = MenuPosition( "MenuPos_Play", 200 );
+        lm.SecondaryCamera = Menu( out lm.Sec_Cam_Position_MainScreen, out lm.Sec_Cam_Position_LevelSelectionScreen, out lm.Sec_Cam_Position_PlayAreaScreen );
         lm.Sec_Cam_Position_LevelCompletionScreen = MenuPosition( "MenuPos_Complete", 300 );
-        lm.SecondaryCamera = MenuCamera = MakeCamera( "MenuCamera", null, lm.Sec_Cam_Position_MainScreen.position, false, 5 ).transform;
         Box( "_Button_PlayGame", null, 0, MenuY, 0, new Vector3( 3, 1.5f, 0.5f ) );
         Box( "Button_Back_To_Home", null, 100, MenuY - 4, 0, new Vector3( 3, 1, 0.5f ) );
         Box( "_Button_GoHome", null, 200, MenuY - 3, 0, new Vector3( 3, 1, 0.5f ) );
         Box( "_Button_GoHome", null, 300, MenuY - 3, 0, new Vector3( 3, 1, 0.5f ) );
         for( int n = 1; n <= 10; n++ )
-            Box( "LVL_" + n, null, 100 - 6 + 3 * ( ( n - 1 ) % 5 ), MenuY + 3 - 1.5f * ( ( n - 1 ) / 5 ), 0, new Vector3( 2.4f, 1.2f, 0.5f ) );
+            LevelButton( n );
 
         GameObject truck = Make( "Scania Truck", null );
         truck.AddComponent<Rigidbody>();
