@@ -115,15 +115,20 @@ public static class Host
         return seen;
     }
 
-    /// <summary>What the screen shows.</summary>
-    public static void Show()
+    /// <summary>The place the menu camera stands at, or none.</summary>
+    public static string MenuScreen()
     {
-        string screen = "none";
         if( Scenes.MenuCamera )
             foreach( Transform t in Scenes.MenuPositions )
                 if( Vector3.Distance( t.position, Scenes.MenuCamera.position ) < 0.01f )
-                    screen = t.name;
-        Console.WriteLine( "menu camera at: " + screen );
+                    return t.name;
+        return "none";
+    }
+
+    /// <summary>What the screen shows.</summary>
+    public static void Show()
+    {
+        Console.WriteLine( "menu camera at: " + MenuScreen() );
 
         foreach( GameObject go in Engine.Objects() )
         {

@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>One test a job of the game, through the program's own scenes and commands.</summary>
 public class JobTests
 {
-    static string Screen { get { return Scenes.MenuPositions.Find( t => Vector3.Distance( t.position, Scenes.MenuCamera.position ) < 0.01f ).name; } }
+    static string Screen { get { return Host.MenuScreen(); } }
 
     [Fact]
     public void LoadingScreenCyclesItsDotsThenOpensTheGame()

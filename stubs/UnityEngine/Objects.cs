@@ -190,11 +190,10 @@ namespace UnityEngine
             Component c = (Component)MemberwiseClone();
             c.m_GameObject = go;
             c.m_State = 0;
-            c.OnCloned();
+            if( c is MonoBehaviour )
+                ( (MonoBehaviour)c ).m_Started = false;
             return c;
         }
-
-        internal virtual void OnCloned() { }
     }
 
     public class Behaviour : Component
@@ -218,8 +217,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool m_Started;
-
-        internal override void OnCloned() { m_Started = false; }
 
         public static void print( object message ) { Debug.Log( message ); }
 
