@@ -295,12 +295,13 @@ public static class Scenes
         GameObject truck = Make( "Scania Truck", null );
         truck.AddComponent<Rigidbody>();
         truck.AddComponent<BoxCollider>().size = new Vector3( 2.5f, 3, 6 );
-        truck.AddComponent<MeshRenderer>();
         Custom_MobileController cmc = truck.AddComponent<Custom_MobileController>();
         cmc.drivetrain = truck.AddComponent<Drivetrain>();
-        truck.AddComponent<CutomRectDefination>().player = truck;
         lm.Truck = truck;
+        //  The showroom truck, in the main camera's view: a touch held on it is logged.
         lm.Fake_Truck = Make( "Fake_Truck", null, -158.4734f, 0.7164078f, 78.09042f );
+        lm.Fake_Truck.AddComponent<MeshRenderer>();
+        lm.Fake_Truck.AddComponent<CutomRectDefination>().player = lm.Fake_Truck;
         lm.Obj_arrowHadlar = Make( "Arrow", truck, 0, 4, 0 ).AddComponent<ArrowDirection>();
         lm.Obj_arrowHadlar.destinationPosition = Make( "ArrowTarget", null ).transform;
 

@@ -210,6 +210,8 @@ public class JobTests
     public void LegacyFlowPlaysItsLevelOneToTheCompletionScreen()
     {
         Game.Start( legacy: true );
+        Game.Do( "hold Fake_Truck 0.5" );
+        Assert.Contains( "Rect Detecting Touch Input!!", Game.Log.ToString() );
         Game.Do( "tap _Button_PlayGame", "tap LVL_1" );
         Assert.Equal( "MenuPos_Play", Screen );
         Assert.True( Game.Shown( "Destination_10" ) && !Game.Shown( "Destination_11" ) );
