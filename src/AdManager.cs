@@ -46,9 +46,9 @@ public class AdManager : MonoBehaviour
         if( b_NeedSquare )
             FindSQ();
 
-        // The manager keeps updating only in the editor, offline, or when no ADCP instance exists;
+        // The manager keeps updating only on a device, online, with an ADCP instance;
         // otherwise Update is turned off here.
-        if( ADCP.GetInstance() == null || !PlatformSetup.b_Online || Application.isEditor )
+        if( ADCP.GetInstance() != null && PlatformSetup.b_Online && !Application.isEditor )
             return;
 
         enabled = false;
@@ -105,7 +105,7 @@ public class AdManager : MonoBehaviour
             if( PlayerPrefs.GetInt( "AdStatus", 0 ) == 1 )
                 b_LoadingSquare = false;
 
-            if( ADCP.HasSquareAd( true ) )
+            else if( ADCP.HasSquareAd( true ) )
             {
                 b_LoadingSquare = false;
 

@@ -32,7 +32,7 @@ public class WebSquare : MonoBehaviour {
 		if(!b) {
 			i_Count++;
 			
-			if(i_Count == i_Limit)
+			if(i_Count >= i_Limit)
 				i_Count = 0;
 			
 			sq.Setup(a_Images[i_Count], strURL);

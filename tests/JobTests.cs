@@ -192,7 +192,8 @@ public class JobTests
     [Fact]
     public void SquareAdShowsOnMenusTurnsItsImagesAndOpensItsPage()
     {
-        Game.Start();
+        Game.Start( online: true );
+        Engine.Run( 6 );
         SquareAdBH sq = Game.Get<SquareAdBH>( "SquareAD" );
         Assert.True( sq.b_Shown );
         Texture image = sq.AD.mainTexture;

@@ -68,7 +68,7 @@ public class ServiceTests
     static SquareAdBH Ads( bool adsOff )
     {
         Game.Fresh();
-        PlatformSetup.b_Online = false;     //  An offline phone: AdManager keeps updating.
+        PlatformSetup.b_Online = true;      //  An online phone: AdManager keeps updating.
         if( adsOff )
             PlayerPrefs.SetInt( "AdStatus", 1 );
         SquareAdBH sq = null;
