@@ -62,29 +62,24 @@ public class Custom_MobileController : CarController
 
 			if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
 			{
-				// Only stationary touches count, so a finger sliding on a pad gives no input that
-				// frame.
-				if (touch.phase == TouchPhase.Stationary)
+				// The else-if chain lets a touch hit at most one pad. The arrow pads only log.
+				if(Rect_Arrow_Left.Contains(point))
 				{
-					// The else-if chain lets a touch hit at most one pad. The arrow pads only log.
-					if(Rect_Arrow_Left.Contains(point))
-					{
-						Debug.Log("Left Arrow Rect Detecting Touch Input!!");
-					}
-					else if(Rect_Arrow_Right.Contains(point))
-					{
-						Debug.Log("Right Arrow Rect Detecting Touch Input!!");
-					}
-					else if(Rect_Break.Contains(point))
-					{
-						Debug.Log("Break Rect Detecting Touch Input!!");
-						brakeInput = 1F;
-					}
-					else if(Rect_Acclarater.Contains(point))
-					{
-						Debug.Log("Acclarator Rect Detecting Touch Input!!");
-						throttleInput = 1F;
-					}
+					Debug.Log("Left Arrow Rect Detecting Touch Input!!");
+				}
+				else if(Rect_Arrow_Right.Contains(point))
+				{
+					Debug.Log("Right Arrow Rect Detecting Touch Input!!");
+				}
+				else if(Rect_Break.Contains(point))
+				{
+					Debug.Log("Break Rect Detecting Touch Input!!");
+					brakeInput = 1F;
+				}
+				else if(Rect_Acclarater.Contains(point))
+				{
+					Debug.Log("Acclarator Rect Detecting Touch Input!!");
+					throttleInput = 1F;
 				}
 			}
 		}

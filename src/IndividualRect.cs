@@ -26,7 +26,7 @@ public class IndividualRect : MonoBehaviour
 
 	void Awake()
 	{
-		// Disabled from the start so Update never runs; Unity still calls Start once, and
+		// Disabled from the start; Start runs once Level_Manager enables it for a level, and
 		// calculateRact is public so it can be called again later.
 		enabled = false;
 	}

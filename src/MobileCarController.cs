@@ -42,15 +42,13 @@ public class MobileCarController : CarController
             // tested against rects measured from the top, as GUI rects are.
             pos.y = Screen.height - pos.y;
 
-            // for each current touch that is held still (not ended or canceled)
-            if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled && touch.phase == TouchPhase.Stationary)
+            // for each current touch (not ended or canceled)
+            if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
             {
                 // if it is inside one of the buttons, generate a suitable control event
                 if (obj_DefineRect.Rect_Arrow_Left.Contains(pos))
                 {
-                    // Only stationary touches drive the car, so a finger that moves this frame
-                    // adds no input. If both arrows are held, the later touch in Input.touches
-                    // wins.
+                    // If both arrows are held, the later touch in Input.touches wins.
                     steerInput = -1;
                 }
                 else if (obj_DefineRect.Rect_Arrow_Right.Contains(pos))

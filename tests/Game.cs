@@ -40,6 +40,22 @@ public static class Game
             Host.Do( line );
     }
 
+    /// <summary>A finger on the named pad that slides a little each frame, for that long.</summary>
+    public static void Slide( string name, float seconds )
+    {
+        Vector3 p;
+        Host.ScreenPoint( name, out p );
+        Engine.touches = new[] { new Touch { position = p, phase = TouchPhase.Began } };
+        Engine.Step();
+        for( int i = 0; i < seconds / Engine.frameTime; i++ )
+        {
+            p.y += ( i % 2 == 0 ) ? 1 : -1;
+            Engine.touches = new[] { new Touch { position = p, phase = TouchPhase.Moved } };
+            Engine.Step();
+        }
+        Engine.touches = new Touch[0];
+    }
+
     public static T Get<T>( string name ) where T : class { return GameObject.Find( name ).GetComponent<T>(); }
 
     public static Level_Manager Levels { get { return Get<Level_Manager>( "LevelManager" ); } }

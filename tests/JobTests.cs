@@ -98,6 +98,10 @@ public class JobTests
         Assert.Equal( 0, Mathf.DeltaAngle( heading - 90, shadow.eulerAngles.y ), 0 );
         Transform arrow = GameObject.Find( "Arrow" ).transform;
         Assert.True( Vector3.Dot( arrow.forward, ( GameObject.Find( "ParkingSpot" ).transform.position - arrow.position ).normalized ) > 0.99f );
+
+        //  A finger that slides a little on a pad drives as a still one does.
+        Game.Slide( "Quad_Acclarator", 3 );
+        Assert.True( Vector3.Dot( Game.Truck.GetComponent<Rigidbody>().velocity, Game.Truck.forward ) > 0 );
     }
 
     [Fact]
@@ -229,7 +233,13 @@ public class JobTests
     public void LegacyTruckSteersByTilt()
     {
         Game.Start( legacy: true );
-        Game.Do( "tap _Button_PlayGame", "tap LVL_1", "tilt 0.5", "hold Quad_Acclarator 1.5" );
-        Assert.InRange( GameObject.Find( "Scania Truck" ).transform.eulerAngles.y, 45, 89 );
+        Game.Do( "tap _Button_PlayGame", "tap LVL_1" );
+        //  A finger that slides a little on the pad drives as a still one does.
+        Transform truck = GameObject.Find( "Scania Truck" ).transform;
+        Vector3 start = truck.position;
+        Game.Slide( "Quad_Acclarator", 0.5f );
+        Assert.True( Vector3.Distance( start, truck.position ) > 0.5f );
+        Game.Do( "tilt 0.5", "hold Quad_Acclarator 1.5" );
+        Assert.InRange( truck.eulerAngles.y, 45, 89 );
     }
 }
