@@ -7,15 +7,15 @@ public class ParkPosition : MonoBehaviour {
 	bool isCompletedOnce;
 	bool isinBound;
 
-	// Use this for initialization
-	void Start () {
+	// Use this for initialization, each time a level turns the spot on
+	void OnEnable () {
 		isCompletedOnce = false;
 		isinBound = false;
 	}
 
 	/// <summary>
 	/// The truck must stay inside the trigger for three seconds. Leaving before then cancels the
-	/// pending check.
+	/// pending check, and a return starts it again.
 	/// </summary>
 	void OnTriggerEnter(Collider other) {
 		if (other.name == "Scania Truck" && !isCompletedOnce) {
@@ -28,6 +28,8 @@ public class ParkPosition : MonoBehaviour {
 	void OnTriggerExit(Collider other) {
 		// The truck is matched by its GameObject name, so renaming it breaks detection.
 		if (other.name == "Scania Truck") {
+			if (isinBound)
+				isCompletedOnce = false;
 			isinBound = false;
 			CancelInvoke("checkForLevelCompletion");
 		}

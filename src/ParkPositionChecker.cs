@@ -18,8 +18,8 @@ public class ParkPositionChecker : MonoBehaviour
 	  void OnTriggerEnter(Collider other)
 	{
 
-		// Only the first entry by the object named "Scania Truck" starts the timer; the static
-		// flag stays set, so later entries are ignored until a new Start resets it.
+		// An entry by the object named "Scania Truck" starts the timer; once the level completes,
+		// the static flag stays set, so later entries are ignored until a new Start resets it.
 		if (other.name == "Scania Truck" && !isCompletedOnce) 
 		{
 			isCompletedOnce = true;
@@ -36,6 +36,9 @@ public class ParkPositionChecker : MonoBehaviour
 	{
 		if (other.name == "Scania Truck") 
 		{
+			// Leaving before the check lets a return start it again.
+			if (isinBound)
+				isCompletedOnce = false;
 			isinBound = false;
 			CancelInvoke("checkForLevelCompletion");
 		}

@@ -56,6 +56,14 @@ public static class Game
         Engine.touches = new Touch[0];
     }
 
+    /// <summary>Puts the truck at a place, at rest, and runs a frame.</summary>
+    public static void Place( GameObject truck, Vector3 at )
+    {
+        truck.transform.position = at;
+        truck.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        Engine.Step();
+    }
+
     public static T Get<T>( string name ) where T : class { return GameObject.Find( name ).GetComponent<T>(); }
 
     public static Level_Manager Levels { get { return Get<Level_Manager>( "LevelManager" ); } }

@@ -220,13 +220,23 @@ public class JobTests
         Game.Do( "tap _Button_PlayGame", "tap LVL_1" );
         Assert.Equal( "MenuPos_Play", Screen );
         Assert.True( Game.Shown( "Destination_10" ) && !Game.Shown( "Destination_11" ) );
-        Assert.Equal( GameObject.Find( "Source_1" ).transform.position, GameObject.Find( "Scania Truck" ).transform.position );
+        GameObject truck = GameObject.Find( "Scania Truck" );
+        Vector3 start = GameObject.Find( "Source_1" ).transform.position;
+        Assert.Equal( start, truck.transform.position );
+        //  Into the spot and out again before 3 s: a return starts the check again.
+        Game.Place( truck, start + truck.transform.forward * 20 );
+        Game.Place( truck, start );
         Game.Do( "hold Quad_Acclarator 2", "wait 5" );
         Assert.Contains( "Acclarator Rect Detecting Touch Input!!", Game.Log.ToString() );
         Assert.Equal( "MenuPos_Complete", Screen );
         Assert.False( Game.Shown( "Scania Truck" ) );
         Game.Do( "tap _Button_GoHome" );
         Assert.Equal( "MenuPos_Main", Screen );
+        //  The same spot completes the level a second time.
+        Game.Do( "tap _Button_PlayGame", "tap LVL_1" );
+        Game.Place( truck, start + truck.transform.forward * 20 );
+        Game.Do( "wait 3.1" );
+        Assert.Equal( "MenuPos_Complete", Screen );
     }
 
     [Fact]

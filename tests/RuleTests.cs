@@ -51,7 +51,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void LeavingTheSpotBeforeFourSecondsCancelsTheCompletion()
+    public void LeavingTheSpotBeforeFourSecondsCancelsTheCompletionAndAReturnStartsItAgain()
     {
         Game.Start();
         Game.Play( 1 );
@@ -59,6 +59,9 @@ public class RuleTests
         Assert.True( Game.Truck.position.z > 28 );
         Assert.False( Game.Shown( "Comp_BTNNext" ) );
         Assert.Equal( 0, PlayerPrefs.GetInt( "BestTime_Lvl_1" ) );
+        Game.Place( Game.Levels.Truck, GameObject.Find( "ParkingSpot" ).transform.position );
+        Game.Do( "wait 4.1" );
+        Assert.True( Game.Shown( "Comp_BTNNext" ) );
     }
 
     [Fact]
