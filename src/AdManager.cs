@@ -104,7 +104,6 @@ public class AdManager : MonoBehaviour
             // The pref can switch mid-load and stops the polling.
             if( PlayerPrefs.GetInt( "AdStatus", 0 ) == 1 )
                 b_LoadingSquare = false;
-
             else if( ADCP.HasSquareAd( true ) )
             {
                 b_LoadingSquare = false;
