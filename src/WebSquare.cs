@@ -17,8 +17,9 @@ public class WebSquare : MonoBehaviour {
 	}
 	
 	void Start () {
-		// Integer Range excludes the upper bound, so the index stays below the image count.
-		int i_Rnd = Random.Range(i_Count, i_Limit);
+		// Integer Range excludes the upper bound, so the index stays below the image count. A shared
+		// count already past this square's images starts from 0, as OnToggle wraps it.
+		int i_Rnd = Random.Range(i_Count < i_Limit ? i_Count : 0, i_Limit);
 		
 		sq.Setup(a_Images[i_Rnd], strURL);
 	}
