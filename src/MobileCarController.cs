@@ -108,7 +108,7 @@ public class MobileCarController : CarController
         }
 
         // default to using the car's current gear
-        targetGear = br.gear;
+        targetGear = drivetrain.gear;
 
         // unless a gear up / down was requested
         if (gearUpInput && !gearDownInput)

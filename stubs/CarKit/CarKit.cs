@@ -21,15 +21,15 @@ public abstract class CarController : MonoBehaviour
     public float        maxReverseSpeed = 5;
     public float        steerSpeed      = 45;   //  Degrees each second at full lock.
 
-    protected Drivetrain br;
-    private Rigidbody   m_Body;
+    protected Drivetrain    drivetrain;
+    private Rigidbody       m_Body;
 
     protected abstract void GetInput( out float throttleInput, out float brakeInput, out float steerInput, out float handbrakeInput, out float clutchInput, out bool startEngineInput, out int targetGear );
 
     void Awake()
     {
-        br      = GetComponent<Drivetrain>();
-        m_Body  = GetComponent<Rigidbody>();
+        drivetrain  = GetComponent<Drivetrain>();
+        m_Body      = GetComponent<Rigidbody>();
     }
 
     /// <summary>The first enabled controller on the car drives it with the input of them all.</summary>
@@ -71,7 +71,7 @@ public abstract class CarController : MonoBehaviour
             transform.Rotate( 0, Mathf.Clamp( steer, -1, 1 ) * steerSpeed * dt * Mathf.Sign( speed ), 0 );
 
         m_Body.velocity = transform.forward * speed;
-        br.rpm          = Mathf.Abs( speed ) * 100;
+        drivetrain.rpm  = Mathf.Abs( speed ) * 100;
     }
 }
 
@@ -102,7 +102,7 @@ public class AxisCarController : CarController
         handbrakeInput      = 0;
         clutchInput         = 0;
         startEngineInput    = false;
-        targetGear          = br.gear;
+        targetGear          = drivetrain.gear;
     }
 
     /// <summary>Drops the held input, so a reset car stands still.</summary>
