@@ -19,7 +19,7 @@ public class BTNAnimation
                                 iTween.Hash(    "x", anim_target.transform.localScale.x * .75f,
                                                 "y", anim_target.transform.localScale.y * .75f,
                                                 "time", .45f,
-                                                "easingtype", iTween.EaseType.easeOutBounce,
+                                                "easetype", iTween.EaseType.easeOutBounce,
                                                 "oncompletetarget", cb_target,
                                                 "oncomplete", _functionName ) );
             break;
@@ -31,7 +31,7 @@ public class BTNAnimation
                                 iTween.Hash(    "x", anim_target.transform.localPosition.x  - (anim_target.GetComponent<UIWidget>().width*0.25f),
                                                 "isLocal",true,
                                                 "time", .45f,
-                                                "easingtype", iTween.EaseType.easeOutBounce,
+                                                "easetype", iTween.EaseType.easeOutBounce,
                                                 "oncompletetarget", cb_target,
                                                 "oncomplete", _functionName ) );
             break;
@@ -41,7 +41,7 @@ public class BTNAnimation
                                 iTween.Hash(    "x", anim_target.transform.localPosition.x  + (anim_target.GetComponent<UIWidget>().width*0.25f),
                                                 "isLocal",true,
                                                 "time", .45f,
-                                                "easingtype", iTween.EaseType.easeOutBounce,
+                                                "easetype", iTween.EaseType.easeOutBounce,
                                                 "oncompletetarget", cb_target,
                                                 "oncomplete", _functionName ) );
             break;

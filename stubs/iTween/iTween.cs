@@ -41,8 +41,8 @@ public class iTween : MonoBehaviour
     static iTween Add( GameObject target, Kind kind, Vector3 from, Vector3 to, Hashtable args )
     {
         iTween t = Add( target, kind, from, to, args.ContainsKey( "time" ) ? (float)args["time"] : 1f );
-        if( args.ContainsKey( "easingtype" ) )
-            t.m_Ease = (EaseType)args["easingtype"];
+        if( args.ContainsKey( "easetype" ) )
+            t.m_Ease = (EaseType)args["easetype"];
         if( args.ContainsKey( "oncompletetarget" ) )
             t.go_OnCompleteTarget = (GameObject)args["oncompletetarget"];
         t.str_OnComplete = args["oncomplete"] as string;
