@@ -50,9 +50,6 @@ public class SquareAdBH : MonoBehaviour
             AD.mainTexture = tImage;
         }
 
-        Vector3 vPos    = AD.transform.localPosition;
-        vPos.z          += 2;
-
         // The background is 10% larger than the ad, e.g. 300x250 gives 330x275, truncated to whole
         // pixels.
         float fWidth    = AD.width * 1.1f;
