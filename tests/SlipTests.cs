@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The six slips of issue 4, each seen by use.</summary>
+/// <summary>Slips once seen by use: each test fails should its slip come back.</summary>
 public class SlipTests
 {
     [Fact]
